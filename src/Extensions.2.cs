@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Threading.Tasks.Dataflow;
+using Horizon.Database;
+using Horizon.Searching;
+using Serilog;
+using Tesseract;
+using TrackedFolders;
+
+namespace Horizon
+{
+	public static class Extensions
+	{
+		#region Fields
+		
+		/// <summary>
+		/// There is one shared engine, so callers are serialized and each image is processed alone.
+		/// </summary>
+		private static readonly SemaphoreSlim     _tesseractSemaphoreSlim = new SemaphoreSlim(1, 1);
+		private static readonly Stopwatch         _tesseractStopWatch     = new Stopwatch();
+		private static readonly TesseractEngine   _tesseractEngine        = new TesseractEngine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"tessdata"), @"eng", EngineMode.Default);
+		/// <summary>
+		/// Splits text into tokens without edge punctuation, e.g. "Hello, world." gives "Hello" and
+		/// "world".
+		/// </summary>
+		private static readonly Regex             _splitWordRegex         = new Regex(@"((\b[^\s]+\b)((?<=\.\w).)?)", RegexOptions.Compiled);
+		
+		#endregion
+		
+		public static async Task TakeSnapshot(this string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, [EnumeratorCancellation] CancellationToken cancellationToken)
+		{
+			foreach (var file in Directory.EnumerateFiles(path, "*.*", SearchOption.TopDirectoryOnly))
+			{
+				// This is only the file name; the full path goes in as the next argument.
+				var filePath  = Path.GetFileName(file);
+				var directory = Path.GetDirectoryName(file);
+				
+				// Files whose directory is not tracked are stored with Color.Empty.
+				Color color = Color.Empty;
+				
+				if (trackedFolders.TryGet(directory, out Folder folder))
+				{
+					color = folder.Color;
+				}
+				
+				// Failures are handled per file, so one bad file does not stop the rest of the
+				// folder.
+				try
+				{
+					var snapshot = await snapshotDatabase.CreateSnapshotAsync(filePath, file, color, cancellationToken);
+					
+					if (null != snapshot) await searchEngine.Index(snapshot, cancellationToken);
+
+				}
+				catch (SQLiteException sqsiqex)
+				{
+					// A constraint failure means the snapshot is already stored, so it is logged
+					// and skipped.
+					if (sqsiqex.ResultCode == SQLiteErrorCode.Constraint)
+					{
+						Log.Information(sqsiqex, @"Snapshot already exists.");
+					}
+				}
+				catch (Exception ex)
+				{
+					Log.Error(ex, @$"Could not take snapshot of file: {file}");
+				}
+			}
+		}
+		
+		public static async Task TakeSnapshotRecursive(this string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, [EnumeratorCancellation] CancellationToken cancellationToken)
+		{
+			foreach (var file in Directory.EnumerateFiles(path, "*.*", SearchOption.AllDirectories))
+			{
+				var filePath  = Path.GetFileName(file);
+				var directory = Path.GetDirectoryName(file);
+				
+				Color color = Color.Empty;
+				
+				// The colour comes from the file's own directory, not from the folder the walk
+				// started at.
+				if (trackedFolders.TryGet(directory, out Folder folder))
+				{
+					color = folder.Color;
+				}
+				
+				try
+				{
+					var snapshot = await snapshotDatabase.CreateSnapshotAsync(filePath, file, color, cancellationToken);
+
+					if (null != snapshot) await searchEngine.Index(snapshot, cancellationToken);
+				}
+				catch (SQLiteException sqsiqex)
+				{
+					if (sqsiqex.ResultCode == SQLiteErrorCode.Constraint)
+					{
+						Log.Information(sqsiqex, @"Snapshot already exists.");
+					}
+				}
+				catch (Exception ex)
+				{
+					Log.Error(ex, @$"Could not take snapshot of file: {file}");
+				}
+			}
+		}
+
+		public static async IAsyncEnumerable<string> RecognizeStrings(this Bitmap screenCapture, [EnumeratorCancellation] CancellationToken cancellationToken)
+		{
+			var bufferBlock = new BufferBlock<string>(new DataflowBlockOptions{CancellationToken = cancellationToken, EnsureOrdered = false});
+
+			await _tesseractSemaphoreSlim.WaitAsync();
+			try
+			{
+				using (MemoryStream memoryStream = new MemoryStream())
+				{
+					screenCapture.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
+					memoryStream.Position = 0;
+
+					byte[] data = memoryStream.ToArray();
+
+					using (var engineInput = Pix.LoadFromMemory(data))
+					{
+						using (var result = _tesseractEngine.Process(engineInput, null))
+						{
+							_tesseractStopWatch.Start();
+							var text = result.GetText();
+							_tesseractStopWatch.Stop();
+
+							var time = _tesseractStopWatch.Elapsed;
+
+							Log.Information($@"Tesseract OCR complete in {time}");
+
+							foreach (Match match in _splitWordRegex.Matches(text))
+							{
+								await bufferBlock.SendAsync($@"{match}", cancellationToken);
+							}
+
+							bufferBlock.Complete();
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Log.Error(ex, @"Exception thrown while processing images with OCR");
+
+				// Completing the block here lets the read loop end after a failure.
+				bufferBlock.Complete();
+			}
+			finally
+			{
+				_tesseractSemaphoreSlim.Release();
+			}
+
+			// Every word is buffered before the first is yielded, after the semaphore is released,
+			// so a slow consumer never holds the engine. The loop ends once the completed block is
+			// drained.
+			while (await bufferBlock.OutputAvailableAsync())
+			{
+				if (bufferBlock.TryReceive(out var value)) yield return value;
+			}
+		}
+	}
+}
