@@ -17,7 +17,7 @@ using TrackedFolders;
 
 namespace Horizon
 {
-	public static class Extensions
+	public static partial class Extensions
 	{
 		#region Fields
 		
@@ -35,83 +35,6 @@ namespace Horizon
 		
 		#endregion
 		
-		public static async Task TakeSnapshot(this string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, [EnumeratorCancellation] CancellationToken cancellationToken)
-		{
-			foreach (var file in Directory.EnumerateFiles(path, "*.*", SearchOption.TopDirectoryOnly))
-			{
-				// This is only the file name; the full path goes in as the next argument.
-				var filePath  = Path.GetFileName(file);
-				var directory = Path.GetDirectoryName(file);
-				
-				// Files whose directory is not tracked are stored with Color.Empty.
-				Color color = Color.Empty;
-				
-				if (trackedFolders.TryGet(directory, out Folder folder))
-				{
-					color = folder.Color;
-				}
-				
-				// Failures are handled per file, so one bad file does not stop the rest of the
-				// folder.
-				try
-				{
-					var snapshot = await snapshotDatabase.CreateSnapshotAsync(filePath, file, color, cancellationToken);
-					
-					if (null != snapshot) await searchEngine.Index(snapshot, cancellationToken);
-
-				}
-				catch (SQLiteException sqsiqex)
-				{
-					// A constraint failure means the snapshot is already stored, so it is logged
-					// and skipped.
-					if (sqsiqex.ResultCode == SQLiteErrorCode.Constraint)
-					{
-						Log.Information(sqsiqex, @"Snapshot already exists.");
-					}
-				}
-				catch (Exception ex)
-				{
-					Log.Error(ex, @$"Could not take snapshot of file: {file}");
-				}
-			}
-		}
-		
-		public static async Task TakeSnapshotRecursive(this string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, [EnumeratorCancellation] CancellationToken cancellationToken)
-		{
-			foreach (var file in Directory.EnumerateFiles(path, "*.*", SearchOption.AllDirectories))
-			{
-				var filePath  = Path.GetFileName(file);
-				var directory = Path.GetDirectoryName(file);
-				
-				Color color = Color.Empty;
-				
-				// The colour comes from the file's own directory, not from the folder the walk
-				// started at.
-				if (trackedFolders.TryGet(directory, out Folder folder))
-				{
-					color = folder.Color;
-				}
-				
-				try
-				{
-					var snapshot = await snapshotDatabase.CreateSnapshotAsync(filePath, file, color, cancellationToken);
-
-					if (null != snapshot) await searchEngine.Index(snapshot, cancellationToken);
-				}
-				catch (SQLiteException sqsiqex)
-				{
-					if (sqsiqex.ResultCode == SQLiteErrorCode.Constraint)
-					{
-						Log.Information(sqsiqex, @"Snapshot already exists.");
-					}
-				}
-				catch (Exception ex)
-				{
-					Log.Error(ex, @$"Could not take snapshot of file: {file}");
-				}
-			}
-		}
-
 		public static async IAsyncEnumerable<string> RecognizeStrings(this Bitmap screenCapture, [EnumeratorCancellation] CancellationToken cancellationToken)
 		{
 			var bufferBlock = new BufferBlock<string>(new DataflowBlockOptions{CancellationToken = cancellationToken, EnsureOrdered = false});
@@ -130,7 +53,7 @@ namespace Horizon
 					{
 						using (var result = _tesseractEngine.Process(engineInput, null))
 						{
-							_tesseractStopWatch.Start();
+							_tesseractStopWatch.Restart();
 							var text = result.GetText();
 							_tesseractStopWatch.Stop();
 

@@ -18,7 +18,7 @@ namespace Horizon
     /// Extension methods.
     /// </summary>
     // ReSharper disable once UnusedType.Global
-    public static class Extensions
+    public static partial class Extensions
     {
         #region Operation
 
@@ -38,7 +38,7 @@ namespace Horizon
             {
                 string filename = Path.GetFileName(file);
 
-                string folderGuid = Path.GetDirectoryName(filename);
+                string folderGuid = Path.GetDirectoryName(file);
 
                 Color folderColor = Color.Empty;
 
@@ -88,7 +88,7 @@ namespace Horizon
             {
                 string filename = Path.GetFileName(file);
 
-                string folderGuid = Path.GetDirectoryName(filename);
+                string folderGuid = Path.GetDirectoryName(file);
 
                 Color folderColor = Color.Empty;
 
