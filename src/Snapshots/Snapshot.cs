@@ -20,7 +20,7 @@ namespace Horizon.Snapshots
             set {
                 // A value that does not parse is ignored and keeps the previous time, which stays
                 // DateTime.MinValue if none was ever set.
-                if (DateTime.TryParse(value, out var time)) _time = time;
+                if (DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var time)) _time = time;
             }
         }
         private DateTime _time;
@@ -54,8 +54,10 @@ namespace Horizon.Snapshots
             set {
                 if (value == null) return;
                 using (var stream = new MemoryStream(value))
+                using (var image = Image.FromStream(stream))
                 {
-                    _shot = (Bitmap) Image.FromStream(stream);
+                    _shot?.Dispose();
+                    _shot = new Bitmap(image);
                 }
             }
         }
@@ -71,7 +73,11 @@ namespace Horizon.Snapshots
                 {
                     handle.Save(stream, ImageFormat.Bmp);
                     stream.Position = 0;
-                    _shot = (Bitmap) Image.FromStream(stream);
+                    using (var image = Image.FromStream(stream))
+                    {
+                        _shot?.Dispose();
+                        _shot = new Bitmap(image);
+                    }
                 }
             }
         }
