@@ -62,6 +62,8 @@ namespace Horizon
                     // logged only at Information level.
                     if (e.ResultCode == SQLiteErrorCode.Constraint)
                         Log.Information(e, @"Snapshot already exists.");
+                    else
+                        Log.Error(e, @"Could not take snapshot of file: " + file);
                 }
                 catch (Exception e)
                 {
@@ -107,6 +109,8 @@ namespace Horizon
                     // A constraint violation is read as the snapshot already existing.
                     if (e.ResultCode == SQLiteErrorCode.Constraint)
                         Log.Information(e, @"Snapshot already exists.");
+                    else
+                        Log.Error(e, @"Could not take snapshot of file: " + file);
                 }
                 catch (Exception e)
                 {
