@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Threading.Tasks.Dataflow;
-using Horizon.Database;
-using Horizon.Searching;
 using Serilog;
 using Tesseract;
-using TrackedFolders;
 
 namespace Horizon
 {
