@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Horizon.Database;
@@ -31,7 +30,7 @@ namespace Horizon
         /// <param name="searchEngine">Search engine.</param>
         /// <param name="cancellationToken">Cancellation token.</param>
         /// <returns>Task that can be awaited.</returns>
-        public static async Task TakeSnapshot(string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, [EnumeratorCancellation] CancellationToken cancellationToken)
+        public static async Task TakeSnapshot(string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, CancellationToken cancellationToken)
         {
             // Only files directly in path are taken; subfolders are left to TakeSnapshotRecursive.
             foreach (string file in Directory.EnumerateFiles(path, @"*.*", SearchOption.TopDirectoryOnly))
@@ -83,7 +82,7 @@ namespace Horizon
         /// <param name="searchEngine">Search engine.</param>
         /// <param name="cancellationToken">Cancellation token.</param>
         /// <returns>Task that can be awaited.</returns>
-        public static async Task TakeSnapshotRecursive(string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, [EnumeratorCancellation] CancellationToken cancellationToken)
+        public static async Task TakeSnapshotRecursive(string path, TrackedFolders.TrackedFolders trackedFolders, SnapshotDatabase snapshotDatabase, SearchEngine searchEngine, CancellationToken cancellationToken)
         {
             // Same steps as TakeSnapshot, but every subfolder below path is walked as well.
             foreach (string file in Directory.EnumerateFiles(path, @"*.*", SearchOption.AllDirectories))
