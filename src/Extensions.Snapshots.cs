@@ -37,12 +37,12 @@ namespace Horizon
             {
                 string filename = Path.GetFileName(file);
 
-                string folderGuid = Path.GetDirectoryName(file);
+                string directory = Path.GetDirectoryName(file);
 
                 Color folderColor = Color.Empty;
 
                 // Color stays Color.Empty when no tracked folder matches.
-                if (trackedFolders.TryGet(folderGuid, out Folder folder))
+                if (trackedFolders.TryGet(directory, out Folder folder))
                     folderColor = folder.Color;
 
                 try
@@ -89,11 +89,11 @@ namespace Horizon
             {
                 string filename = Path.GetFileName(file);
 
-                string folderGuid = Path.GetDirectoryName(file);
+                string directory = Path.GetDirectoryName(file);
 
                 Color folderColor = Color.Empty;
 
-                if (trackedFolders.TryGet(folderGuid, out Folder folder))
+                if (trackedFolders.TryGet(directory, out Folder folder))
                     folderColor = folder.Color;
 
                 try
