@@ -42,9 +42,7 @@ namespace Horizon
 					screenCapture.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
 					memoryStream.Position = 0;
 
-					byte[] data = memoryStream.ToArray();
-
-					using (var engineInput = Pix.LoadFromMemory(data))
+					using (var engineInput = Pix.LoadFromMemory(memoryStream.ToArray()))
 					{
 						using (var result = _tesseractEngine.Process(engineInput, null))
 						{
@@ -52,9 +50,7 @@ namespace Horizon
 							var text = result.GetText();
 							_tesseractStopWatch.Stop();
 
-							var time = _tesseractStopWatch.Elapsed;
-
-							Log.Information($@"Tesseract OCR complete in {time}");
+							Log.Information($@"Tesseract OCR complete in {_tesseractStopWatch.Elapsed}");
 
 							foreach (Match match in _splitWordRegex.Matches(text))
 							{

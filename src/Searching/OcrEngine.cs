@@ -68,8 +68,7 @@ namespace Horizon.Searching
                 _tesseractStopWatch.Restart();
                 var tesseractText = page.GetText();
                 _tesseractStopWatch.Stop();
-                var elapsed = _tesseractStopWatch.Elapsed;
-                Log.Information($"Tesseract OCR complete in {elapsed}");
+                Log.Information($"Tesseract OCR complete in {_tesseractStopWatch.Elapsed}");
                 // The word boundaries trim punctuation at the edges, e.g. "hello, world." yields
                 // "hello" and "world".
                 foreach (Match tesseractMatch in _splitWordRegex.Matches(tesseractText))
