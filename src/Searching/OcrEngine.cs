@@ -35,16 +35,13 @@ namespace Horizon.Searching
             var detectedValidTesseractFiles = new List<string>();
             foreach (var trainDataFilePath in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tessdata"), "*.traineddata", SearchOption.TopDirectoryOnly))
             {
-                var trainDataFile = Path.GetFileName(trainDataFilePath).Split('.');
+                var trainDataFileNameParts = Path.GetFileName(trainDataFilePath).Split('.');
                 // Only names with exactly one dot count, e.g. "eng.traineddata";
                 // "eng.old.traineddata" splits into three parts and is skipped.
-                if (trainDataFile is
+                if (trainDataFileNameParts.Length == 2 && string.Equals(trainDataFileNameParts[1], "traineddata", StringComparison.OrdinalIgnoreCase))
                 {
-                    Length: 2
-                } trainDataFileName && string.Equals(trainDataFileName[1], "traineddata", StringComparison.OrdinalIgnoreCase))
-                {
-                    detectedValidTesseractFiles.Add(trainDataFileName[0]);
-                    Log.Information("Loading " + trainDataFileName[0] + " for Tesseract detection.");
+                    detectedValidTesseractFiles.Add(trainDataFileNameParts[0]);
+                    Log.Information("Loading " + trainDataFileNameParts[0] + " for Tesseract detection.");
                     continue;
                 }
 
