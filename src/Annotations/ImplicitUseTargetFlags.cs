@@ -5,7 +5,7 @@ namespace Horizon.Annotations
     [Flags]
     public enum ImplicitUseTargetFlags
     {
-        Default = 1,
+        Default = Itself,
         Itself = 1,
         Members = 2,
         WithInheritors = 4,
